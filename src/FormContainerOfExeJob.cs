@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WinAutomation.Shared.Runtime;
 using WinAutomation.Shared.Runtime.Variants;
+using WinAutomation.Actions.Runtime.WinAutomationActions;
 using System.Threading;
 using System.Reflection;
 using System.IO;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WinAutomation.Shared.Runtime.Variants;
-using WinAutomation.Shared.Runtime.Interfaces;
 using WinAutomation.Actions.Runtime.WinAutomationActions;
 
 using WinAutomation.Actions.Runtime.Conditionals;
