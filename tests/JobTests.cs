@@ -116,7 +116,8 @@ public class JobTests : IDisposable
 
 		var run = Run(bin, _Folder);
 
-		Assert.StartsWith("ProductImages.exe: Error in action Step 1 - GetImages, step 11: ", run.Error);
+		// Mono's X11 notices may come first on stderr.
+		Assert.Contains(run.Error.Split('\n'), line => line.StartsWith("ProductImages.exe: Error in action Step 1 - GetImages, step 11: "));
 		Assert.Equal(1, run.ExitCode);
 	}
 }
