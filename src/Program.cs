@@ -41,16 +41,17 @@ namespace WinAutomation.Actions.Runtime
             {
                 try
                 {
-                    System.IO.Stream str = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(library);
-                    str.Position = 0;
+                    using (System.IO.Stream str = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(library))
+                    {
+                        str.Position = 0;
 
-                    byte[] bLibrary = new byte[str.Length];
-                    str.Read(bLibrary, 0, bLibrary.Length);
+                        byte[] bLibrary = new byte[str.Length];
+                        str.Read(bLibrary, 0, bLibrary.Length);
 
-                    // Resources that are not managed images throw BadImageFormatException and are
-                    // skipped; any other exception ends Main.
-                    Assembly.Load(bLibrary);                    
-                    
+                        // Resources that are not managed images throw BadImageFormatException and are
+                        // skipped; any other exception ends Main.
+                        Assembly.Load(bLibrary);                    
+                    }
                 }
                 catch (BadImageFormatException)//skip unmanaged assemblies
                 { }
