@@ -548,7 +548,7 @@ namespace WinAutomation.Actions.Runtime
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					try 
-					{ { Variant _command_105 = _Variables["filenameresize"];Variant _workingDirectory_106 = new TextVariant("");Variant _commanodOutput_107 = Variant.CreateVariant(_Variables["commandoutput3"]);Variant _commandErrorOutput_108 = Variant.CreateVariant(_Variables["commanderroroutput3"]);Variant _commandExitCode_109 = Variant.CreateVariant(_Variables["commandexitcode3"]);SystemActions.RunDOSCommand(_command_105,_workingDirectory_106,ref _commanodOutput_107,ref _commandErrorOutput_108,ref _commandExitCode_109);_Variables["commandoutput3"] = _commanodOutput_107;_Variables["commanderroroutput3"] = _commandErrorOutput_108;_Variables["commandexitcode3"] = _commandExitCode_109;  } 
+					{ { Variant _command_105 = _Variables["filenameresize"];Variant _workingDirectory_106 = new TextVariant("");Variant _commandOutput_107 = Variant.CreateVariant(_Variables["commandoutput3"]);Variant _commandErrorOutput_108 = Variant.CreateVariant(_Variables["commanderroroutput3"]);Variant _commandExitCode_109 = Variant.CreateVariant(_Variables["commandexitcode3"]);SystemActions.RunDOSCommand(_command_105,_workingDirectory_106,ref _commandOutput_107,ref _commandErrorOutput_108,ref _commandExitCode_109);_Variables["commandoutput3"] = _commandOutput_107;_Variables["commanderroroutput3"] = _commandErrorOutput_108;_Variables["commandexitcode3"] = _commandExitCode_109;  } 
 					} 
 					catch (ActionException _exception) 
 					{
