@@ -264,9 +264,9 @@ namespace WinAutomation.Actions.Runtime
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				
-				foreach(object _ in _Variables["filelistclean"])
+				foreach(object item in _Variables["filelistclean"])
 				{
-					_Variables["currentitem"] = Variant.CreateVariant(_);
+					_Variables["currentitem"] = Variant.CreateVariant(item);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 						
@@ -472,9 +472,9 @@ namespace WinAutomation.Actions.Runtime
 			
 			
 			// This loop walks the filtered list from the sort, not the raw folder listing.
-			foreach(object _ in _Variables["filelistclean"])
+			foreach(object item in _Variables["filelistclean"])
 			{
-				_Variables["currentimage"] = Variant.CreateVariant(_);
+				_Variables["currentimage"] = Variant.CreateVariant(item);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 					
@@ -625,9 +625,9 @@ namespace WinAutomation.Actions.Runtime
 			
 			// The last file whose name without extension matches "Main" wins, because each match
 			// overwrites mainimage.
-			foreach(object _ in _Variables["images"])
+			foreach(object item in _Variables["images"])
 			{
-				_Variables["currentimagepresort"] = Variant.CreateVariant(_);
+				_Variables["currentimagepresort"] = Variant.CreateVariant(item);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 					
@@ -785,9 +785,9 @@ namespace WinAutomation.Actions.Runtime
 			
 			// This loop reads the reordered "images" list, so it must stay after the reverse and
 			// append steps.
-			foreach(object _ in _Variables["images"])
+			foreach(object item in _Variables["images"])
 			{
-				_Variables["currentimage"] = Variant.CreateVariant(_);
+				_Variables["currentimage"] = Variant.CreateVariant(item);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 					
