@@ -56,7 +56,7 @@ namespace WinAutomation.Actions.Runtime
 				// WS_EX_NOACTIVATE keeps the window from becoming the foreground window, and
 				// WS_EX_TOOLWINDOW keeps it out of the Alt+Tab list.
 				cp.ExStyle |= 0x08000000;
-				cp.ExStyle |= 0x00000080; ;
+				cp.ExStyle |= 0x00000080;
 				return cp;
 			}
 		}
