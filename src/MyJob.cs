@@ -21,12 +21,12 @@ using WinAutomation.Actions.Runtime.SystemActions;
 
 namespace WinAutomation.Actions.Runtime
 {
-	public class MyJob : WinAutomation.Actions.Runtime.WinAutomationActions.CompiledJob
+	public class MyJob : CompiledJob
 	{
 		static MyJob()
 		{
 			// The version is set once per type load, before any job instance runs.
-			WinAutomation.Actions.Runtime.WinAutomationActions.CompiledJob.WinAutomationProductVersion = "5.0.4.3995";
+			CompiledJob.WinAutomationProductVersion = "5.0.4.3995";
 		}
 
 		

@@ -41,7 +41,7 @@ namespace WinAutomation.Actions.Runtime
             {
                 try
                 {
-                    using (System.IO.Stream str = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(library))
+                    using (System.IO.Stream str = Assembly.GetExecutingAssembly().GetManifestResourceStream(library))
                     {
                         str.Position = 0;
 
