@@ -124,7 +124,7 @@ namespace WinAutomation.Actions.Runtime
 			// Functions are looked up in JobFunctionsTable by name at call time, so Main can
 			// reference "Step 1 - GetImages" and the sort sub-script even though they are
 			// registered after it; all three are in the table before Main is invoked.
-			CompiledJob.JobFunctionsTable["Main"] = new CompiledJob.JobFunctionDelegate(delegate(bool invokedThroughJumpstart)
+			CompiledJob.JobFunctionsTable["Main"] = delegate(bool invokedThroughJumpstart)
 			{
 			tries = 0;
 			
@@ -377,9 +377,9 @@ namespace WinAutomation.Actions.Runtime
 			
 			{ Variant _code_63 = new NumericVariant(0);Variant _value_64 = null;Conditionals.EndJob(_code_63,_value_64,false);  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
-			});
+			};
 			
-			CompiledJob.JobFunctionsTable["Step 1 - GetImages"] = new CompiledJob.JobFunctionDelegate(delegate(bool invokedThroughJumpstart)
+			CompiledJob.JobFunctionsTable["Step 1 - GetImages"] = delegate(bool invokedThroughJumpstart)
 			{
 			tries = 0;
 			
@@ -610,9 +610,9 @@ namespace WinAutomation.Actions.Runtime
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
-			});
+			};
 			
-			CompiledJob.JobFunctionsTable["Sub Script - Sort Images"] = new CompiledJob.JobFunctionDelegate(delegate(bool invokedThroughJumpstart)
+			CompiledJob.JobFunctionsTable["Sub Script - Sort Images"] = delegate(bool invokedThroughJumpstart)
 			{
 			tries = 0;
 			
@@ -1163,7 +1163,7 @@ namespace WinAutomation.Actions.Runtime
 				
 			}
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
-			});
+			};
 			
 			// Main is invoked only after every function has been registered, since a name missing
 			// from the table would fail the lookup.

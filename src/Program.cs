@@ -12,7 +12,7 @@ namespace WinAutomation.Actions.Runtime
             // Embedded libraries are loaded into the domain before any type that needs them is
             // touched, so the resolve handler can later hand back these already-loaded assemblies.
             LoadAssembliesFromResources();
-            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+            AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
             
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
