@@ -157,7 +157,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 5, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_50 = new TextVariant(@"D:\Dropbox\Ebay\Inventory\Dropshipzone\Product\OCHAIR-G-R22-BK");Variant _lhs_51 = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(_rhs_50,ref _lhs_51);_Variables["folderlocation"] = _lhs_51;  }
+				{ Variant _lhs_51 = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(new TextVariant(@"D:\Dropbox\Ebay\Inventory\Dropshipzone\Product\OCHAIR-G-R22-BK"),ref _lhs_51);_Variables["folderlocation"] = _lhs_51;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -179,7 +179,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 7, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_52 = _Variables["commandlinearguments"][new NumericVariant(0)];Variant _lhs_53 = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(_rhs_52,ref _lhs_53);_Variables["folderlocation"] = _lhs_53;  }
+				{ Variant _lhs_53 = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(_Variables["commandlinearguments"][new NumericVariant(0)],ref _lhs_53);_Variables["folderlocation"] = _lhs_53;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -232,7 +232,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 12, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_55 = _Variables["filelistclean"].GetProperty("Count");Variant _lhs_56 = Variant.CreateVariant(_Variables["totallist"]);Variables.SetVariable(_rhs_55,ref _lhs_56);_Variables["totallist"] = _lhs_56;  }
+				{ Variant _lhs_56 = Variant.CreateVariant(_Variables["totallist"]);Variables.SetVariable(_Variables["filelistclean"].GetProperty("Count"),ref _lhs_56);_Variables["totallist"] = _lhs_56;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -246,7 +246,7 @@ namespace WinAutomation.Actions.Runtime
 				// ActionException except 1160101 is swallowed, and countlist then keeps its
 				// previous value.
 				try 
-				{ { Variant _rhs_57 = new NumericVariant(0);Variant _lhs_58 = Variant.CreateVariant(_Variables["countlist"]);TextActions.ConvertTextToNumber(_rhs_57,ref _lhs_58);_Variables["countlist"] = _lhs_58;  } 
+				{ { Variant _lhs_58 = Variant.CreateVariant(_Variables["countlist"]);TextActions.ConvertTextToNumber(new NumericVariant(0),ref _lhs_58);_Variables["countlist"] = _lhs_58;  } 
 				} 
 				catch (ActionException _exception) 
 				{
@@ -277,7 +277,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Main", currentActionOfJobFunction = 15, "Increase Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_59 = new NumericVariant(1);Variant _lhs_60 = Variant.CreateVariant(_Variables["countlist"]);Variables.IncreaseVariable(_rhs_59,ref _lhs_60);_Variables["countlist"] = _lhs_60;  }
+					{ Variant _lhs_60 = Variant.CreateVariant(_Variables["countlist"]);Variables.IncreaseVariable(new NumericVariant(1),ref _lhs_60);_Variables["countlist"] = _lhs_60;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -301,7 +301,7 @@ namespace WinAutomation.Actions.Runtime
 						OnEnteringStep("Main", currentActionOfJobFunction = 17, "Add Item to List", false);
 						if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 						
-						{ Variant _list_61 = _Variables["newfilelistclean"];Variant _item_62 = _Variables["currentitem"];Variables.AddItemToList(_list_61,_item_62);  }
+						Variables.AddItemToList(_Variables["newfilelistclean"],_Variables["currentitem"]);
 						if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 						
 						tries = 0;
@@ -375,7 +375,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Main", currentActionOfJobFunction = 24, "End Job", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _code_63 = new NumericVariant(0);Variant _value_64 = null;Conditionals.EndJob(_code_63,_value_64,false);  }
+			Conditionals.EndJob(new NumericVariant(0),null,false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			};
 			
@@ -389,7 +389,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 2, "Trim Text", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _value_88 = _Variables["folderlocation"];Variant _result_179 = Variant.CreateVariant(_Variables["folderlocation"]);TextActions.TrimText(_value_88,ref _result_179,2);_Variables["folderlocation"] = _result_179;  }
+			{ Variant _result_179 = Variant.CreateVariant(_Variables["folderlocation"]);TextActions.TrimText(_Variables["folderlocation"],ref _result_179,2);_Variables["folderlocation"] = _result_179;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -409,7 +409,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 4, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _rhs_90 = new TextVariant("");Variant _lhs_91 = Variant.CreateVariant(_Variables["images"]);Variables.SetVariable(_rhs_90,ref _lhs_91);_Variables["images"] = _lhs_91;  }
+			{ Variant _lhs_91 = Variant.CreateVariant(_Variables["images"]);Variables.SetVariable(new TextVariant(""),ref _lhs_91);_Variables["images"] = _lhs_91;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -422,7 +422,7 @@ namespace WinAutomation.Actions.Runtime
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				try 
-				{ { Variant _path_92 = _Variables["folderlocation"];Variant _filter_93 = new TextVariant("*.jpg");Variant _list_94 = Variant.CreateVariant(_Variables["images"]);FileFolderActions.GetFilesInFolder2(_path_92,_filter_93,ref _list_94,false,@"Name",false,@"No Sort",false,@"No Sort",false);_Variables["images"] = _list_94;  } 
+				{ { Variant _list_94 = Variant.CreateVariant(_Variables["images"]);FileFolderActions.GetFilesInFolder2(_Variables["folderlocation"],new TextVariant("*.jpg"),ref _list_94,false,@"Name",false,@"No Sort",false,@"No Sort",false);_Variables["images"] = _list_94;  } 
 				} 
 				catch (ActionException _exception) 
 				{
@@ -460,7 +460,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 7, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _rhs_95 = new NumericVariant(0);Variant _lhs_96 = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(_rhs_95,ref _lhs_96);_Variables["imagenumber"] = _lhs_96;  }
+			{ Variant _lhs_96 = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_96);_Variables["imagenumber"] = _lhs_96;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -494,7 +494,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 10, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_97 = _Variables["imagenumber"] + new NumericVariant(1);Variant _lhs_98 = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(_rhs_97,ref _lhs_98);_Variables["imagenumber"] = _lhs_98;  }
+				{ Variant _lhs_98 = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(_Variables["imagenumber"] + new NumericVariant(1),ref _lhs_98);_Variables["imagenumber"] = _lhs_98;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -504,7 +504,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 11, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_99 = _Variables["currentimage"].GetProperty("Size");Variant _lhs_100 = Variant.CreateVariant(_Variables["currentimagesize"]);Variables.SetVariable(_rhs_99,ref _lhs_100);_Variables["currentimagesize"] = _lhs_100;  }
+				{ Variant _lhs_100 = Variant.CreateVariant(_Variables["currentimagesize"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("Size"),ref _lhs_100);_Variables["currentimagesize"] = _lhs_100;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -514,7 +514,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 12, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_101 = _Variables["currentimage"].GetProperty("Directory");Variant _lhs_102 = Variant.CreateVariant(_Variables["filefolder"]);Variables.SetVariable(_rhs_101,ref _lhs_102);_Variables["filefolder"] = _lhs_102;  }
+				{ Variant _lhs_102 = Variant.CreateVariant(_Variables["filefolder"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("Directory"),ref _lhs_102);_Variables["filefolder"] = _lhs_102;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -537,7 +537,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 14, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_103 = new TextVariant("")+new TextVariant("python C:\\Deathbycaptcha\\imageresize.py \"")+_Variables["currentimage"]+new TextVariant("\"");Variant _lhs_104 = Variant.CreateVariant(_Variables["filenameresize"]);Variables.SetVariable(_rhs_103,ref _lhs_104);_Variables["filenameresize"] = _lhs_104;  }
+					{ Variant _lhs_104 = Variant.CreateVariant(_Variables["filenameresize"]);Variables.SetVariable(new TextVariant("")+new TextVariant("python C:\\Deathbycaptcha\\imageresize.py \"")+_Variables["currentimage"]+new TextVariant("\""),ref _lhs_104);_Variables["filenameresize"] = _lhs_104;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -548,7 +548,7 @@ namespace WinAutomation.Actions.Runtime
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					try 
-					{ { Variant _command_105 = _Variables["filenameresize"];Variant _workingDirectory_106 = new TextVariant("");Variant _commandOutput_107 = Variant.CreateVariant(_Variables["commandoutput3"]);Variant _commandErrorOutput_108 = Variant.CreateVariant(_Variables["commanderroroutput3"]);Variant _commandExitCode_109 = Variant.CreateVariant(_Variables["commandexitcode3"]);SystemActions.RunDOSCommand(_command_105,_workingDirectory_106,ref _commandOutput_107,ref _commandErrorOutput_108,ref _commandExitCode_109);_Variables["commandoutput3"] = _commandOutput_107;_Variables["commanderroroutput3"] = _commandErrorOutput_108;_Variables["commandexitcode3"] = _commandExitCode_109;  } 
+					{ { Variant _commandOutput_107 = Variant.CreateVariant(_Variables["commandoutput3"]);Variant _commandErrorOutput_108 = Variant.CreateVariant(_Variables["commanderroroutput3"]);Variant _commandExitCode_109 = Variant.CreateVariant(_Variables["commandexitcode3"]);SystemActions.RunDOSCommand(_Variables["filenameresize"],new TextVariant(""),ref _commandOutput_107,ref _commandErrorOutput_108,ref _commandExitCode_109);_Variables["commandoutput3"] = _commandOutput_107;_Variables["commanderroroutput3"] = _commandErrorOutput_108;_Variables["commandexitcode3"] = _commandExitCode_109;  } 
 					} 
 					catch (ActionException _exception) 
 					{
@@ -649,7 +649,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 3, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_110 = _Variables["currentimagepresort"].GetProperty("FullName");Variant _lhs_111 = Variant.CreateVariant(_Variables["mainimage"]);Variables.SetVariable(_rhs_110,ref _lhs_111);_Variables["mainimage"] = _lhs_111;  }
+					{ Variant _lhs_111 = Variant.CreateVariant(_Variables["mainimage"]);Variables.SetVariable(_Variables["currentimagepresort"].GetProperty("FullName"),ref _lhs_111);_Variables["mainimage"] = _lhs_111;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -692,7 +692,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 7, "Reverse List", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _list_112 = _Variables["images"];Variables.ReverseList(_list_112);  }
+				Variables.ReverseList(_Variables["images"]);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -702,7 +702,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 8, "Add Item to List", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _list_113 = _Variables["images"];Variant _item_114 = _Variables["mainimage"];Variables.AddItemToList(_list_113,_item_114);  }
+				Variables.AddItemToList(_Variables["images"],_Variables["mainimage"]);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -712,7 +712,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 9, "Reverse List", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _list_115 = _Variables["images"];Variables.ReverseList(_list_115);  }
+				Variables.ReverseList(_Variables["images"]);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -732,7 +732,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 11, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _rhs_116 = new TextVariant("")+_Variables["jobpath"]+new TextVariant(@"\logo\logo.png");Variant _lhs_117 = Variant.CreateVariant(_Variables["logoimage"]);Variables.SetVariable(_rhs_116,ref _lhs_117);_Variables["logoimage"] = _lhs_117;  }
+			{ Variant _lhs_117 = Variant.CreateVariant(_Variables["logoimage"]);Variables.SetVariable(new TextVariant("")+_Variables["jobpath"]+new TextVariant(@"\logo\logo.png"),ref _lhs_117);_Variables["logoimage"] = _lhs_117;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -742,7 +742,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 12, "Get Items Count", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _list_118 = _Variables["images"];Variant _itemsCount_119 = Variant.CreateVariant(_Variables["itemscount"]);Variables.GetItemsCount(_list_118,ref _itemsCount_119);_Variables["itemscount"] = _itemsCount_119;  }
+			{ Variant _itemsCount_119 = Variant.CreateVariant(_Variables["itemscount"]);Variables.GetItemsCount(_Variables["images"],ref _itemsCount_119);_Variables["itemscount"] = _itemsCount_119;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -762,7 +762,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 14, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _rhs_121 = new NumericVariant(0);Variant _lhs_122 = Variant.CreateVariant(_Variables["loopcount"]);Variables.SetVariable(_rhs_121,ref _lhs_122);_Variables["loopcount"] = _lhs_122;  }
+			{ Variant _lhs_122 = Variant.CreateVariant(_Variables["loopcount"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_122);_Variables["loopcount"] = _lhs_122;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -798,7 +798,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 27, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_124 = new NumericVariant(1);Variant _lhs_125 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_124,ref _lhs_125);_Variables["remove"] = _lhs_125;  }
+				{ Variant _lhs_125 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(1),ref _lhs_125);_Variables["remove"] = _lhs_125;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -808,7 +808,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 28, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _rhs_126 = _Variables["currentimage"].GetProperty("NameWithoutExtension");Variant _lhs_127 = Variant.CreateVariant(_Variables["filename"]);Variables.SetVariable(_rhs_126,ref _lhs_127);_Variables["filename"] = _lhs_127;  }
+				{ Variant _lhs_127 = Variant.CreateVariant(_Variables["filename"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("NameWithoutExtension"),ref _lhs_127);_Variables["filename"] = _lhs_127;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -832,7 +832,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 30, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_128 = new NumericVariant(0);Variant _lhs_129 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_128,ref _lhs_129);_Variables["remove"] = _lhs_129;  }
+					{ Variant _lhs_129 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_129);_Variables["remove"] = _lhs_129;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -855,7 +855,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 32, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_130 = new NumericVariant(0);Variant _lhs_131 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_130,ref _lhs_131);_Variables["remove"] = _lhs_131;  }
+					{ Variant _lhs_131 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_131);_Variables["remove"] = _lhs_131;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -878,7 +878,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 34, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_132 = new NumericVariant(0);Variant _lhs_133 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_132,ref _lhs_133);_Variables["remove"] = _lhs_133;  }
+					{ Variant _lhs_133 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_133);_Variables["remove"] = _lhs_133;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -901,7 +901,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 36, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_134 = new NumericVariant(0);Variant _lhs_135 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_134,ref _lhs_135);_Variables["remove"] = _lhs_135;  }
+					{ Variant _lhs_135 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_135);_Variables["remove"] = _lhs_135;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -924,7 +924,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 38, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_136 = new NumericVariant(0);Variant _lhs_137 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_136,ref _lhs_137);_Variables["remove"] = _lhs_137;  }
+					{ Variant _lhs_137 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_137);_Variables["remove"] = _lhs_137;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -947,7 +947,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 40, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_138 = new NumericVariant(0);Variant _lhs_139 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_138,ref _lhs_139);_Variables["remove"] = _lhs_139;  }
+					{ Variant _lhs_139 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_139);_Variables["remove"] = _lhs_139;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -970,7 +970,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 42, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_140 = new NumericVariant(0);Variant _lhs_141 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_140,ref _lhs_141);_Variables["remove"] = _lhs_141;  }
+					{ Variant _lhs_141 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_141);_Variables["remove"] = _lhs_141;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -993,7 +993,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 44, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_142 = new NumericVariant(0);Variant _lhs_143 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_142,ref _lhs_143);_Variables["remove"] = _lhs_143;  }
+					{ Variant _lhs_143 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_143);_Variables["remove"] = _lhs_143;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1016,7 +1016,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 46, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_144 = new NumericVariant(0);Variant _lhs_145 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_144,ref _lhs_145);_Variables["remove"] = _lhs_145;  }
+					{ Variant _lhs_145 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_145);_Variables["remove"] = _lhs_145;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1039,7 +1039,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 48, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_146 = new NumericVariant(0);Variant _lhs_147 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_146,ref _lhs_147);_Variables["remove"] = _lhs_147;  }
+					{ Variant _lhs_147 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_147);_Variables["remove"] = _lhs_147;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1062,7 +1062,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 50, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_148 = new NumericVariant(0);Variant _lhs_149 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_148,ref _lhs_149);_Variables["remove"] = _lhs_149;  }
+					{ Variant _lhs_149 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_149);_Variables["remove"] = _lhs_149;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1085,7 +1085,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 52, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_150 = new NumericVariant(0);Variant _lhs_151 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_150,ref _lhs_151);_Variables["remove"] = _lhs_151;  }
+					{ Variant _lhs_151 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_151);_Variables["remove"] = _lhs_151;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1108,7 +1108,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 54, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _rhs_152 = new NumericVariant(0);Variant _lhs_153 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(_rhs_152,ref _lhs_153);_Variables["remove"] = _lhs_153;  }
+					{ Variant _lhs_153 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_153);_Variables["remove"] = _lhs_153;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1141,7 +1141,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 57, "Add Item to List", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _list_154 = _Variables["filelistclean"];Variant _item_155 = _Variables["currentimage"];Variables.AddItemToList(_list_154,_item_155);  }
+					Variables.AddItemToList(_Variables["filelistclean"],_Variables["currentimage"]);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
