@@ -134,7 +134,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Main", currentActionOfJobFunction = 3, "Get Command Line Arguments", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_49 = Variant.CreateVariant(_Variables["commandlinearguments"]);WinAutomationActions.GetCommandLineArguments(ref _lhs_49);_Variables["commandlinearguments"] = _lhs_49;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["commandlinearguments"]);WinAutomationActions.GetCommandLineArguments(ref _lhs);_Variables["commandlinearguments"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -157,7 +157,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 5, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_51 = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(new TextVariant(@"D:\Dropbox\Ebay\Inventory\Dropshipzone\Product\OCHAIR-G-R22-BK"),ref _lhs_51);_Variables["folderlocation"] = _lhs_51;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(new TextVariant(@"D:\Dropbox\Ebay\Inventory\Dropshipzone\Product\OCHAIR-G-R22-BK"),ref _lhs);_Variables["folderlocation"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -179,7 +179,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 7, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_53 = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(_Variables["commandlinearguments"][new NumericVariant(0)],ref _lhs_53);_Variables["folderlocation"] = _lhs_53;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["folderlocation"]);Variables.SetVariable(_Variables["commandlinearguments"][new NumericVariant(0)],ref _lhs);_Variables["folderlocation"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -222,7 +222,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 11, "Create New List", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_54 = Variant.CreateVariant(_Variables["newfilelistclean"]);Variables.CreateNewList(ref _lhs_54);_Variables["newfilelistclean"] = _lhs_54;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["newfilelistclean"]);Variables.CreateNewList(ref _lhs);_Variables["newfilelistclean"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -232,7 +232,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Main", currentActionOfJobFunction = 12, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_56 = Variant.CreateVariant(_Variables["totallist"]);Variables.SetVariable(_Variables["filelistclean"].GetProperty("Count"),ref _lhs_56);_Variables["totallist"] = _lhs_56;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["totallist"]);Variables.SetVariable(_Variables["filelistclean"].GetProperty("Count"),ref _lhs);_Variables["totallist"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -246,7 +246,7 @@ namespace WinAutomation.Actions.Runtime
 				// ActionException except 1160101 is swallowed, and countlist then keeps its
 				// previous value.
 				try 
-				{ { Variant _lhs_58 = Variant.CreateVariant(_Variables["countlist"]);TextActions.ConvertTextToNumber(new NumericVariant(0),ref _lhs_58);_Variables["countlist"] = _lhs_58;  } 
+				{ { Variant _lhs = Variant.CreateVariant(_Variables["countlist"]);TextActions.ConvertTextToNumber(new NumericVariant(0),ref _lhs);_Variables["countlist"] = _lhs;  } 
 				} 
 				catch (ActionException _exception) 
 				{
@@ -277,7 +277,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Main", currentActionOfJobFunction = 15, "Increase Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_60 = Variant.CreateVariant(_Variables["countlist"]);Variables.IncreaseVariable(new NumericVariant(1),ref _lhs_60);_Variables["countlist"] = _lhs_60;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["countlist"]);Variables.IncreaseVariable(new NumericVariant(1),ref _lhs);_Variables["countlist"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -389,7 +389,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 2, "Trim Text", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _result_179 = Variant.CreateVariant(_Variables["folderlocation"]);TextActions.TrimText(_Variables["folderlocation"],ref _result_179,2);_Variables["folderlocation"] = _result_179;  }
+			{ Variant _result = Variant.CreateVariant(_Variables["folderlocation"]);TextActions.TrimText(_Variables["folderlocation"],ref _result,2);_Variables["folderlocation"] = _result;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -399,7 +399,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 3, "Get Job's Path", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_89 = Variant.CreateVariant(_Variables["jobpath"]);WinAutomationActions.GetJobPath(ref _lhs_89);_Variables["jobpath"] = _lhs_89;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["jobpath"]);WinAutomationActions.GetJobPath(ref _lhs);_Variables["jobpath"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -409,7 +409,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 4, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_91 = Variant.CreateVariant(_Variables["images"]);Variables.SetVariable(new TextVariant(""),ref _lhs_91);_Variables["images"] = _lhs_91;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["images"]);Variables.SetVariable(new TextVariant(""),ref _lhs);_Variables["images"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -422,7 +422,7 @@ namespace WinAutomation.Actions.Runtime
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				try 
-				{ { Variant _list_94 = Variant.CreateVariant(_Variables["images"]);FileFolderActions.GetFilesInFolder2(_Variables["folderlocation"],new TextVariant("*.jpg"),ref _list_94,false,@"Name",false,@"No Sort",false,@"No Sort",false);_Variables["images"] = _list_94;  } 
+				{ { Variant _list = Variant.CreateVariant(_Variables["images"]);FileFolderActions.GetFilesInFolder2(_Variables["folderlocation"],new TextVariant("*.jpg"),ref _list,false,@"Name",false,@"No Sort",false,@"No Sort",false);_Variables["images"] = _list;  } 
 				} 
 				catch (ActionException _exception) 
 				{
@@ -460,7 +460,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 7, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_96 = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_96);_Variables["imagenumber"] = _lhs_96;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["imagenumber"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -494,7 +494,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 10, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_98 = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(_Variables["imagenumber"] + new NumericVariant(1),ref _lhs_98);_Variables["imagenumber"] = _lhs_98;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["imagenumber"]);Variables.SetVariable(_Variables["imagenumber"] + new NumericVariant(1),ref _lhs);_Variables["imagenumber"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -504,7 +504,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 11, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_100 = Variant.CreateVariant(_Variables["currentimagesize"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("Size"),ref _lhs_100);_Variables["currentimagesize"] = _lhs_100;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["currentimagesize"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("Size"),ref _lhs);_Variables["currentimagesize"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -514,7 +514,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 12, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_102 = Variant.CreateVariant(_Variables["filefolder"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("Directory"),ref _lhs_102);_Variables["filefolder"] = _lhs_102;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["filefolder"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("Directory"),ref _lhs);_Variables["filefolder"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -537,7 +537,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Step 1 - GetImages", currentActionOfJobFunction = 14, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_104 = Variant.CreateVariant(_Variables["filenameresize"]);Variables.SetVariable(new TextVariant("")+new TextVariant("python C:\\Deathbycaptcha\\imageresize.py \"")+_Variables["currentimage"]+new TextVariant("\""),ref _lhs_104);_Variables["filenameresize"] = _lhs_104;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["filenameresize"]);Variables.SetVariable(new TextVariant("")+new TextVariant("python C:\\Deathbycaptcha\\imageresize.py \"")+_Variables["currentimage"]+new TextVariant("\""),ref _lhs);_Variables["filenameresize"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -548,7 +548,7 @@ namespace WinAutomation.Actions.Runtime
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					try 
-					{ { Variant _commandOutput_107 = Variant.CreateVariant(_Variables["commandoutput3"]);Variant _commandErrorOutput_108 = Variant.CreateVariant(_Variables["commanderroroutput3"]);Variant _commandExitCode_109 = Variant.CreateVariant(_Variables["commandexitcode3"]);SystemActions.RunDOSCommand(_Variables["filenameresize"],new TextVariant(""),ref _commandOutput_107,ref _commandErrorOutput_108,ref _commandExitCode_109);_Variables["commandoutput3"] = _commandOutput_107;_Variables["commanderroroutput3"] = _commandErrorOutput_108;_Variables["commandexitcode3"] = _commandExitCode_109;  } 
+					{ { Variant _commandOutput = Variant.CreateVariant(_Variables["commandoutput3"]);Variant _commandErrorOutput = Variant.CreateVariant(_Variables["commanderroroutput3"]);Variant _commandExitCode = Variant.CreateVariant(_Variables["commandexitcode3"]);SystemActions.RunDOSCommand(_Variables["filenameresize"],new TextVariant(""),ref _commandOutput,ref _commandErrorOutput,ref _commandExitCode);_Variables["commandoutput3"] = _commandOutput;_Variables["commanderroroutput3"] = _commandErrorOutput;_Variables["commandexitcode3"] = _commandExitCode;  } 
 					} 
 					catch (ActionException _exception) 
 					{
@@ -649,7 +649,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 3, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_111 = Variant.CreateVariant(_Variables["mainimage"]);Variables.SetVariable(_Variables["currentimagepresort"].GetProperty("FullName"),ref _lhs_111);_Variables["mainimage"] = _lhs_111;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["mainimage"]);Variables.SetVariable(_Variables["currentimagepresort"].GetProperty("FullName"),ref _lhs);_Variables["mainimage"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -732,7 +732,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 11, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_117 = Variant.CreateVariant(_Variables["logoimage"]);Variables.SetVariable(new TextVariant("")+_Variables["jobpath"]+new TextVariant(@"\logo\logo.png"),ref _lhs_117);_Variables["logoimage"] = _lhs_117;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["logoimage"]);Variables.SetVariable(new TextVariant("")+_Variables["jobpath"]+new TextVariant(@"\logo\logo.png"),ref _lhs);_Variables["logoimage"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -742,7 +742,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 12, "Get Items Count", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _itemsCount_119 = Variant.CreateVariant(_Variables["itemscount"]);Variables.GetItemsCount(_Variables["images"],ref _itemsCount_119);_Variables["itemscount"] = _itemsCount_119;  }
+			{ Variant _itemsCount = Variant.CreateVariant(_Variables["itemscount"]);Variables.GetItemsCount(_Variables["images"],ref _itemsCount);_Variables["itemscount"] = _itemsCount;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -752,7 +752,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 13, "Create New List", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_120 = Variant.CreateVariant(_Variables["imageslist"]);Variables.CreateNewList(ref _lhs_120);_Variables["imageslist"] = _lhs_120;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["imageslist"]);Variables.CreateNewList(ref _lhs);_Variables["imageslist"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -762,7 +762,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 14, "Set Variable", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_122 = Variant.CreateVariant(_Variables["loopcount"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_122);_Variables["loopcount"] = _lhs_122;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["loopcount"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["loopcount"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -772,7 +772,7 @@ namespace WinAutomation.Actions.Runtime
 			OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 25, "Create New List", false);
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
-			{ Variant _lhs_123 = Variant.CreateVariant(_Variables["filelistclean"]);Variables.CreateNewList(ref _lhs_123);_Variables["filelistclean"] = _lhs_123;  }
+			{ Variant _lhs = Variant.CreateVariant(_Variables["filelistclean"]);Variables.CreateNewList(ref _lhs);_Variables["filelistclean"] = _lhs;  }
 			if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 			
 			tries = 0;
@@ -798,7 +798,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 27, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_125 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(1),ref _lhs_125);_Variables["remove"] = _lhs_125;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(1),ref _lhs);_Variables["remove"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -808,7 +808,7 @@ namespace WinAutomation.Actions.Runtime
 				OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 28, "Set Variable", false);
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
-				{ Variant _lhs_127 = Variant.CreateVariant(_Variables["filename"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("NameWithoutExtension"),ref _lhs_127);_Variables["filename"] = _lhs_127;  }
+				{ Variant _lhs = Variant.CreateVariant(_Variables["filename"]);Variables.SetVariable(_Variables["currentimage"].GetProperty("NameWithoutExtension"),ref _lhs);_Variables["filename"] = _lhs;  }
 				if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 				
 				tries = 0;
@@ -832,7 +832,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 30, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_129 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_129);_Variables["remove"] = _lhs_129;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -855,7 +855,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 32, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_131 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_131);_Variables["remove"] = _lhs_131;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -878,7 +878,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 34, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_133 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_133);_Variables["remove"] = _lhs_133;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -901,7 +901,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 36, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_135 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_135);_Variables["remove"] = _lhs_135;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -924,7 +924,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 38, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_137 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_137);_Variables["remove"] = _lhs_137;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -947,7 +947,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 40, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_139 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_139);_Variables["remove"] = _lhs_139;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -970,7 +970,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 42, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_141 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_141);_Variables["remove"] = _lhs_141;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -993,7 +993,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 44, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_143 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_143);_Variables["remove"] = _lhs_143;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1016,7 +1016,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 46, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_145 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_145);_Variables["remove"] = _lhs_145;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1039,7 +1039,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 48, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_147 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_147);_Variables["remove"] = _lhs_147;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1062,7 +1062,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 50, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_149 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_149);_Variables["remove"] = _lhs_149;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1085,7 +1085,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 52, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_151 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_151);_Variables["remove"] = _lhs_151;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
@@ -1108,7 +1108,7 @@ namespace WinAutomation.Actions.Runtime
 					OnEnteringStep("Sub Script - Sort Images", currentActionOfJobFunction = 54, "Set Variable", false);
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
-					{ Variant _lhs_153 = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs_153);_Variables["remove"] = _lhs_153;  }
+					{ Variant _lhs = Variant.CreateVariant(_Variables["remove"]);Variables.SetVariable(new NumericVariant(0),ref _lhs);_Variables["remove"] = _lhs;  }
 					if (JobStopRequestReceived) throw new JobStoppedAbruptlyException();
 					
 					tries = 0;
